@@ -1,0 +1,5 @@
+    // Card State
+    public enum CardState
+    {
+        DECK, CLICKED, DISABLED
+    }

@@ -1,0 +1,5 @@
+// Type State
+public enum CardType
+{
+    NORMAL, SPECIAL
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// Combat Phasen
+public enum CombatPhase
+{
+    WAIT, START, PLAYERTURN, CALCULATIONS
+}

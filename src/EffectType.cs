@@ -1,0 +1,8 @@
+using UnityEngine;
+
+// Art der Auswirkung
+public enum EffectType
+{
+    DAMAGE, COUNTER, DEFENCE, HPUP
+
+}

@@ -1,0 +1,5 @@
+// Was für ein Game State es gibt
+public enum GameState
+{
+    MAINMENU, INGAME, SETTINGS, PAUSED, LOADING, WIN, LOSE
+}

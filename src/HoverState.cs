@@ -1,0 +1,5 @@
+// Hover State
+public enum HoverState
+{
+    IDLE, HOVER
+}

@@ -1,0 +1,5 @@
+// Scene State
+public enum SceneState
+{
+    IDLE, LOADTO, LOADSCENE, LOADOUT
+}
