@@ -25,8 +25,9 @@ namespace UnityEngine
                 Vector2 a = segment[0], d = segment[1] - a;
                 float length = d.x * d.x + d.y * d.y;
                 float t = length == 0 ? 0 : Mathf.Clamp(((position.x - a.x) * d.x + (position.y - a.y) * d.y) / length, 0, 1);
-                if (Vector2.Distance(a + d * t, position) < Vector2.Distance(closest, position))
-                    closest = a + d * t;
+                Vector2 point = a + d * t;
+                if (Vector2.Distance(point, position) < Vector2.Distance(closest, position))
+                    closest = point;
             }
             return closest;
         }
