@@ -8,7 +8,7 @@ namespace UnityEngine
     {
         // The collider's points in world coordinates; a polygon is closed, an edge is not.
         internal Vector2[] path = new Vector2[0];
-        internal abstract bool closed { get; }
+        private bool closed => this is PolygonCollider2D;
 
         public Bounds bounds => new Bounds
         {
@@ -63,8 +63,6 @@ namespace UnityEngine
 
     public class PolygonCollider2D : Collider2D
     {
-        internal override bool closed => true;
-
         // Only one path is kept.
         public int pathCount { get; set; } = 1;
 
@@ -82,8 +80,6 @@ namespace UnityEngine
 
     public class EdgeCollider2D : Collider2D
     {
-        internal override bool closed => false;
-
         public Vector2[] points
         {
             get => path;
