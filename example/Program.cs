@@ -38,6 +38,7 @@ public static class Program
         mixer = new AudioMixer();
         SceneManager.sceneBuilder = name => { if (name == "MainMenu") MainMenu(); else Combat(); };
         SceneManager.LoadScene("MainMenu");
+        // One frame loads the scene, the next starts it.
         Engine.Frame(0);
         Engine.Frame(0);
     }
