@@ -66,6 +66,7 @@ public class DrawClick : MonoBehaviour
             }
             else
             {
+                Destroy(circleCollider);
                 return;
             }
         }
@@ -88,11 +89,11 @@ public class DrawClick : MonoBehaviour
             // Check if any results are in the clickable layer
             foreach (RaycastResult result in results)
             {
-                if (result.gameObject.layer == LayerMask.NameToLayer("Clickable") || result.gameObject.layer == LayerMask.NameToLayer("ClickablePause"))
+                if ((result.gameObject.layer == LayerMask.NameToLayer("Clickable") || result.gameObject.layer == LayerMask.NameToLayer("ClickablePause")) && result.gameObject.TryGetComponent<UserInteractable>(out UserInteractable u))
                 {
-                    // The first UI result on a clickable layer is clicked, and it must carry a
-                    // UserInteractable.
-                    result.gameObject.GetComponent<UserInteractable>().Click();
+                    // The first UI result on a clickable layer that carries a UserInteractable is
+                    // clicked; others, such as a child graphic, are passed over.
+                    u.Click();
                     break;
                 }
             }

@@ -72,6 +72,8 @@ public class GameTests
     public void VolumeAndFullScreenTogglesAreSetAndKept()
     {
         Program.Act("130,10 190,10 190,70 130,70");
+        // The fullscreen toggle's label lies on top of it, on the same layer, and is passed over.
+        new GameObject("Label") { layer = LayerMask.NameToLayer("Clickable") }.AddComponent<RectTransform>().rect = new Rect(740, 20, 40, 40);
         Program.Act("730,10 790,10 790,70 730,70");
         Program.mixer.GetFloat("volume", out float volume);
         Assert.Equal((-20f, 2, true), (volume, PlayerPrefs.GetInt("volume"), Screen.fullScreen));

@@ -68,6 +68,12 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
+        public bool TryGetComponent<T>(out T component)
+        {
+            component = GetComponent<T>();
+            return component != null;
+        }
+
         // The stand-in keeps no hierarchy: the object itself is searched.
         public T GetComponentInChildren<T>() => GetComponent<T>();
 
@@ -80,11 +86,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null;
-        }
+        public bool TryGetComponent<T>(out T component) => gameObject.TryGetComponent(out component);
 
         public bool CompareTag(string tag) => gameObject.tag == tag;
     }

@@ -98,9 +98,9 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current = new EventSystem();
 
-        // The active UI objects whose rectangle holds the screen position.
+        // The active UI objects whose rectangle holds the screen position, the last made (drawn on top) first.
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) =>
             raycastResults.AddRange(GameObject.Active<RectTransform>().Where(r => r.rect.Contains(eventData.position))
-                .Select(r => new RaycastResult { gameObject = r.gameObject }));
+                .Reverse().Select(r => new RaycastResult { gameObject = r.gameObject }));
     }
 }
