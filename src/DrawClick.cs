@@ -35,10 +35,10 @@ public class DrawClick : MonoBehaviour
     {
         // The drawn line becomes a closed polygon, so anything inside or touching it counts as
         // circled.
-        LineRenderer l = MouseDrawing.Instance.GetLine();
+        LineRenderer line = MouseDrawing.Instance.GetLine();
 
         // Cast in den 2D collider
-        PolygonCollider2D circleCollider = GenerateCollider(l);
+        PolygonCollider2D circleCollider = GenerateCollider(line);
         ContactFilter2D contactFilter2D = new ContactFilter2D();
         contactFilter2D.useTriggers = true;
 
@@ -50,7 +50,7 @@ public class DrawClick : MonoBehaviour
         Collider2D[] clickHits = new Collider2D[1];
         circleCollider.OverlapCollider(contactFilter2D, clickHits);
 
-        bool f = false;
+        bool clicked = false;
 
         // nicht die wunder schönste Lösung!
 
@@ -59,10 +59,10 @@ public class DrawClick : MonoBehaviour
         {
             // A physics hit without a UserInteractable stops here, and the UI raycast is then not
             // tried.
-            if(clickHits[0] != null && clickHits[0].TryGetComponent<UserInteractable>(out UserInteractable t))
+            if(clickHits[0].TryGetComponent<UserInteractable>(out UserInteractable interactable))
             {
-                t.Click();
-                f = true;
+                interactable.Click();
+                clicked = true;
             }
             else
             {
@@ -73,7 +73,7 @@ public class DrawClick : MonoBehaviour
 
 
         // falls er keine Kollision gefunden hat, mehr in die Menu Ebene
-        if (!f)
+        if (!clicked)
         {
             // With no physics hit, UI elements are probed at the centre of the circle's bounds,
             // e.g. a ring drawn around a button.
@@ -89,11 +89,11 @@ public class DrawClick : MonoBehaviour
             // Check if any results are in the clickable layer
             foreach (RaycastResult result in results)
             {
-                if ((result.gameObject.layer == LayerMask.NameToLayer("Clickable") || result.gameObject.layer == LayerMask.NameToLayer("ClickablePause")) && result.gameObject.TryGetComponent<UserInteractable>(out UserInteractable u))
+                if ((result.gameObject.layer == LayerMask.NameToLayer("Clickable") || result.gameObject.layer == LayerMask.NameToLayer("ClickablePause")) && result.gameObject.TryGetComponent<UserInteractable>(out UserInteractable interactable))
                 {
                     // The first UI result on a clickable layer that carries a UserInteractable is
                     // clicked; others, such as a child graphic, are passed over.
-                    u.Click();
+                    interactable.Click();
                     break;
                 }
             }
