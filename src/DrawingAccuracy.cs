@@ -87,7 +87,7 @@ public class DrawingAccuracy : MonoBehaviour
         }
 
         if (accuracyText != null)
-            accuracyText.text = "<b>ACCURACY:</b> " + accuracy.ToString() + "/" + 100.ToString() + "";
+            accuracyText.text = "<b>ACCURACY:</b> " + accuracy.ToString() + "/100";
 
         Destroy(collider);
 

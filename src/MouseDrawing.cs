@@ -165,9 +165,8 @@ public class MouseDrawing : MonoBehaviour
         }
 
 
-        float z = 0;
         // Points are flattened to z = 0 so they line up with the 2D colliders.
-        mousePos.z = z;
+        mousePos.z = 0;
         mousePos = Camera.main.ScreenToWorldPoint(mousePos);
         mousePos.z = 0;
         return mousePos;

@@ -22,7 +22,7 @@ public class SettingsMenu : MonoBehaviour
             // The saved value 0 to 4 is used as an index into toggles, so they must be ordered
             // from Volume_0 to Volume_100. The default of 4 is full volume.
             setVolume(toggles[PlayerPrefs.GetInt("volume", 4)].gameObject);
-            SetFullScreen(PlayerPrefs.GetInt("fullScreen", 0) == 1 ? true : false);
+            SetFullScreen(PlayerPrefs.GetInt("fullScreen", 0) == 1);
         }
 
     }
