@@ -9,7 +9,7 @@ public class ResolutionFinder : MonoBehaviour
     public Dropdown dropdownMenu;
 
     public List<Resolution> resolutions;
-    private List<string> res;
+    private List<string> options;
 
     void Start()
     {
@@ -41,13 +41,13 @@ public class ResolutionFinder : MonoBehaviour
             }
         }
 
-        res = new List<string>();
+        options = new List<string>();
         foreach (Resolution resolution in resolutions)
         {
-            res.Add(ResToString(resolution));
+            options.Add(ResToString(resolution));
         }
 
-        dropdownMenu.AddOptions(res);
+        dropdownMenu.AddOptions(options);
         // The dropdown index maps straight into resolutions, so options must come only from this
         // list in this order.
         dropdownMenu.onValueChanged.AddListener((int x) =>
